@@ -1,6 +1,6 @@
-// Stand-in for System.Speech.Synthesis, whose package works on Windows only: just the members that
-// Program.cs calls. It speaks through espeak-ng with espeak-ng's own voices; the default audio device
-// is the wave file that the environment variable SPEAKER names, where it is set.
+// Stand-in for System.Speech.Synthesis, which works on Windows only: the members Program.cs calls,
+// speaking through espeak-ng with its own voices. The default audio device is the wave file that
+// the environment variable SPEAKER names, where it is set.
 namespace System.Speech.Synthesis {
     using System.Collections.Generic;
     using System.Diagnostics;
@@ -11,9 +11,9 @@ namespace System.Speech.Synthesis {
     public enum PromptEmphasis { None }
 
     public class PromptStyle {
-        public PromptVolume Volume { get; set; }
-        public PromptRate Rate { get; set; }
-        public PromptEmphasis Emphasis { get; set; }
+        public PromptVolume Volume;
+        public PromptRate Rate;
+        public PromptEmphasis Emphasis;
     }
 
     public class PromptBuilder {
@@ -24,18 +24,16 @@ namespace System.Speech.Synthesis {
         public void EndParagraph() { }
         public void StartSentence() { }
         public void EndSentence() { }
-        public void AppendText(String text) {
-            Text += text;
-        }
+        public void AppendText(String text) { Text += text; }
     }
 
     public class VoiceInfo {
-        public String Name { get; internal set; }
+        public String Name;
         internal String File;
     }
 
     public class InstalledVoice {
-        public VoiceInfo VoiceInfo { get; internal set; }
+        public VoiceInfo VoiceInfo;
     }
 
     public class SpeechSynthesizer {
@@ -43,9 +41,7 @@ namespace System.Speech.Synthesis {
 
         static String Run(params String[] args) {
             var process = Process.Start(new ProcessStartInfo("espeak-ng", args) { RedirectStandardOutput = true });
-            String text = process.StandardOutput.ReadToEnd();
-            process.WaitForExit();
-            return text;
+            return process.StandardOutput.ReadToEnd();
         }
 
         public void SetOutputToDefaultAudioDevice() {
@@ -53,10 +49,8 @@ namespace System.Speech.Synthesis {
         }
 
         public List<InstalledVoice> GetInstalledVoices() {
-            // Columns after the heading: Pty Language Age/Gender VoiceName File [Other Languages],
-            // the name with its spaces written as underscores.
-            return Run("--voices").Split('\n').Skip(1)
-                .Select(line => line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+            // Below the heading: Pty Language Age/Gender VoiceName File ..., the name's spaces written as _.
+            return Run("--voices").Split('\n').Skip(1).Select(line => line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
                 .Where(columns => columns.Length > 4)
                 .Select(columns => new InstalledVoice { VoiceInfo = new VoiceInfo { Name = columns[3].Replace('_', ' '), File = columns[4] } })
                 .ToList();
@@ -64,10 +58,7 @@ namespace System.Speech.Synthesis {
 
         public void SelectVoice(String name) {
             var installed = GetInstalledVoices().FirstOrDefault(item => item.VoiceInfo.Name == name);
-            if (installed == null) {
-                throw new ArgumentException("No installed voice is named \"" + name + "\".");
-            }
-            voice = installed.VoiceInfo.File;
+            voice = installed?.VoiceInfo.File ?? throw new ArgumentException("No installed voice is named \"" + name + "\".");
         }
 
         public void Speak(PromptBuilder prompt) {
