@@ -4,7 +4,7 @@ namespace wintts.Tests {
     using System.Reflection;
     using Xunit;
 
-    public class ProgramTests {
+    public class ProgramTests : IDisposable {
         String wave = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".wav");
 
         String Run(params String[] args) {
@@ -20,6 +20,10 @@ namespace wintts.Tests {
         byte[] Spoken(params String[] args) {
             Assert.Equal("", Run(args));
             return File.ReadAllBytes(wave);
+        }
+
+        public void Dispose() {
+            File.Delete(wave);
         }
 
         [Fact]
