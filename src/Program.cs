@@ -1,7 +1,6 @@
-using System.Linq;
-
 namespace wintts {
     using System;
+    using System.Linq;
     using System.Speech.Synthesis;
 
     class Program {
