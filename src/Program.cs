@@ -33,28 +33,28 @@ namespace wintts {
                         SpeechSynthesizer synth = new SpeechSynthesizer();
                         synth.SetOutputToDefaultAudioDevice(); // Speaker
 
-                        String status = args.ElementAtOrDefault(2);
+                        String voiceName = args.ElementAtOrDefault(2);
                         // A voice argument that is missing, empty or only whitespace is treated as
                         // absent, so the default choice applies.
-                        if (status == null || status.Trim() == "") {
-                            var installedVoice = synth.GetInstalledVoices();
-                            foreach (var voiceItem in installedVoice) {
+                        if (voiceName == null || voiceName.Trim() == "") {
+                            var installedVoices = synth.GetInstalledVoices();
+                            foreach (var voiceItem in installedVoices) {
                                 // Matches the exact full voice name, case included.
                                 if (voiceItem.VoiceInfo.Name == "ScanSoft Virginie_Dri40_16kHz") {
-                                    status = voiceItem.VoiceInfo.Name;
+                                    voiceName = voiceItem.VoiceInfo.Name;
                                 }
                             }
-                            if (status == null || status.Trim() == "") {
+                            if (voiceName == null || voiceName.Trim() == "") {
                                 // Reached only when no installed voice matched that name. An empty
                                 // voice list makes this index throw, and the catch below prints
                                 // the exception message instead of speaking.
-                                status = installedVoice[0].VoiceInfo.Name;
+                                voiceName = installedVoices[0].VoiceInfo.Name;
                             }
                         }
 
                         // An argument naming a voice that is not installed throws here, and the
                         // catch below reports it.
-                        synth.SelectVoice(status);
+                        synth.SelectVoice(voiceName);
                         if (pBuilder != null) {
                             synth.Speak(pBuilder);
                         }
